@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class selectCarScript : MonoBehaviour {
+	public GameObject[] cars;
+	public Camera camera;
+	public int carIndex;
+	// Use this for initialization
+	void Start () {
+		if(PlayerPrefs.HasKey("carIndex")){
+			// The saved key only decides whether to set a target. The index itself comes from the
+			// inspector carIndex.
+			camera.gameObject.GetComponent<followTargetCar>().target = cars[carIndex].transform;
+			
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}
