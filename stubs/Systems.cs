@@ -37,6 +37,10 @@ namespace UnityEngine {
 			values[key] = value;
 		}
 
+		public static void SetFloat(string key, float value) {
+			values[key] = value;
+		}
+
 		public static float GetFloat(string key) {
 			return values.ContainsKey(key) && values[key] is float ? (float)values[key] : 0;
 		}
@@ -122,7 +126,7 @@ namespace UnityEngine {
 			Vector3 min = matrix.MultiplyPoint3x4(new Vector3(position.x, position.y, 0));
 			Vector3 max = matrix.MultiplyPoint3x4(new Vector3(position.x + position.width, position.y + position.height, 0));
 			Rect screenRect = new Rect(min.x, min.y, max.x - min.x, max.y - min.y);
-			buttons.Add((style == null ? text : style.name) + " " + screenRect);
+			buttons.Add((style == null ? text : style.name + (style.normal.background ? " (" + style.normal.background.name + ")" : "")) + " " + screenRect);
 			if (click == null || !screenRect.Contains(click.Value))
 				return false;
 			click = null;
