@@ -125,21 +125,30 @@ public class changeCarScript : MonoBehaviour {
 				Next();
 			}
 		}
-		if(carLocked[carIndex] == 1){
+		// Buy is not drawn while the question or the notice is up, so it cannot take their taps.
+		if(carLocked[carIndex] == 1 && !isBuyMessage && !isNotEnough){
 			if (GUI.Button(new Rect(120, 80, 240, 160), string.Empty, buttonBuy)){
+				if(playerMoney >= carPrices[carIndex]){
+					isBuyMessage = true;
+					buyItTexture.gameObject.SetActive(true);
+				}else{
+					isNotEnough = true;
+					notEnoughTexture.gameObject.SetActive(true);
+				}
 			}
 		}
 		
 		if(isBuyMessage){
 			if (GUI.Button(new Rect(140, 160, 65, 73), string.Empty, buttonYes)){
 				carLocked[carIndex] = 0;
-				PlayerPrefs.SetInt(carIndex.ToString(), 0);
+				PlayerPrefs.SetInt("car"+(carIndex+1).ToString()+"open", 1);
 				// Confirming deducts the price and saves the new balance at once.
 				playerMoney = playerMoney - carPrices[carIndex];
 				PlayerPrefs.SetInt("playerMoney", playerMoney);
-				playerMoneyText.text = playerMoney.ToString();
+				playerMoneyText.text = playerMoney.ToString()+"$";
 				buyItTexture.gameObject.SetActive(false);
 				isBuyMessage = false;
+				setCarParameters();
 			}
 		}
 		
@@ -171,7 +180,13 @@ public class changeCarScript : MonoBehaviour {
 	void FixedUpdate() {
 	}
 	
+	/// <summary>
+	/// Shows the price of the shown car, and the lock mark while it is locked.
+	/// </summary>
 	public void setCarParameters(){
+		isLocked = carLocked[carIndex] == 1;
+		carPrice.text = carPrices[carIndex].ToString()+"$";
+		lockedText.text = isLocked ? "LOCKED" : string.Empty;
 	}
 	
 	/// <summary>
