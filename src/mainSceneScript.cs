@@ -204,9 +204,9 @@ public class mainSceneScript : MonoBehaviour
 			timeToWinText.text = gameTime.ToString();
 		}
 		// Runs every frame once finished, so the win flag and nextTrack unlock are rewritten each
-		// frame.
+		// frame. A finish within timeToWin wins; a slower one is lost.
 		if (currentVhicle.GetComponent<CarControl>().isFinish){
-			if(gameTime >= 0){
+			if(gameTime <= timeToWin){
 				isWin = true;
 				// Unlocks the track named by nextTrack by storing 1 under that name.
 				PlayerPrefs.SetInt(nextTrack,1);
@@ -274,8 +274,11 @@ public class mainSceneScript : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Shows the car's speed in km/h, rounded.
+	/// </summary>
 	public void  getSpeed (){
-
+		speedText.text = Mathf.Round(currentVhicle.GetComponent<Rigidbody>().velocity.magnitude*3.6f).ToString();
 	}
 	
 	

@@ -62,6 +62,25 @@ public class RaceTests {
 	}
 
 	[Fact]
+	public void ASlowRaceIsLostAndUnlocksNothing() {
+		host.Do("scene race");
+		host.Do("trigger Start");
+		host.Do("frames 1501");
+		string lost = host.Do("trigger Finish");
+		Assert.Contains("picture you lost", lost);
+		Assert.DoesNotContain("button you won", lost);
+		Assert.False(PlayerPrefs.HasKey("track1"));
+		Assert.True(Car().GetComponent<MobileCarController>().isGameOver);
+	}
+
+	[Fact]
+	public void TheHudShowsTheCarSpeedInKilometresPerHour() {
+		host.Do("scene race");
+		Car().GetComponent<Rigidbody>().velocity = new Vector3(3, 0, 4);
+		Assert.Contains("speed 18 ", host.Do("frames 1"));
+	}
+
+	[Fact]
 	public void HitsTakeHitPointsUntilTheCarDiesAndTheLossOffersMenuOrRestart() {
 		host.Do("scene race");
 		host.Do("hit 30");
