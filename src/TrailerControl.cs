@@ -96,9 +96,10 @@ public class TrailerControl : MonoBehaviour {
 	
 	public void OnTriggerEnter(Collider other){
 		
+		// Touching the truck's head couples the trailer.
 		if(other.name=="head"){
-			
-			
+			isConnected = true;
+			AudioSource.PlayClipAtPoint(connectSound, transform.position);
 		}
 		
 		

@@ -7,8 +7,8 @@ public class selectCarScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		if(PlayerPrefs.HasKey("carIndex")){
-			// The saved key only decides whether to set a target. The index itself comes from the
-			// inspector carIndex.
+			// The camera follows the saved car.
+			carIndex = PlayerPrefs.GetInt("carIndex");
 			camera.gameObject.GetComponent<followTargetCar>().target = cars[carIndex].transform;
 			
 		}

@@ -175,6 +175,7 @@ public class RaceTests {
 		host.Do("scene selectCar");
 		host.Do("frames 1");
 		Transform camera = Camera.main.transform;
+		Assert.Equal("car3", camera.GetComponent<followTargetCar>().target.name);
 		Assert.Equal(new Vector3(20, 2.5f, -10).ToString(), camera.position.ToString());
 	}
 
@@ -194,6 +195,22 @@ public class RaceTests {
 		host.Do("frames 1");
 		Assert.Equal(50, trailer.wColAll[1].brakeTorque);
 		Assert.InRange(trailer.support.transform.localPosition.y, -0.31f, -0.29f);
+	}
+
+	[Fact]
+	public void CouplingRaisesTheLegAndPassesTheInputToTheBrakes() {
+		host.Do("scene race");
+		TrailerControl trailer = One<TrailerControl>();
+		host.Do("frames 40");
+		host.Do("axis Vertical -1");
+		Assert.Equal(0, trailer.inputTorque);
+		host.Do("trigger head");
+		Assert.Contains(GameObject.scene, g => g.name == "One shot audio" && g.GetComponent<AudioSource>().clip == trailer.connectSound);
+		foreach (WheelCollider wheel in trailer.wColAll)
+			wheel.rpm = 50;
+		host.Do("frames 40");
+		Assert.Equal((-1f, 5000f), (trailer.inputTorque, trailer.wColAll[0].brakeTorque));
+		Assert.InRange(trailer.support.transform.localPosition.y, -0.01f, 0.01f);
 	}
 
 	[Fact]

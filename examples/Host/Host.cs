@@ -396,6 +396,7 @@ public class Host {
 		Watch("music", () => music.GetComponent<AudioSource>().clip.name);
 		Watch("trailer coupled", () => trailer.isConnected);
 		Watch("support leg height", () => Math.Round(trailer.support.transform.localPosition.y, 2));
+		Watch("trailer input", () => trailer.inputTorque);
 		Watch("trailer brakes", () => trailer.wColAll[0].brakeTorque);
 		Watch("marker", () => marker.transform.position);
 		Watch("sounds", () => GameObject.scene.Count(g => g.name == "One shot audio"));
