@@ -68,11 +68,11 @@ public class Host {
 			case "hold":
 				Vector2 point = new Vector2(Number(word[1]), Number(word[2]));
 				Input.touches = new[] { new Touch { phase = word[0] == "touch" ? TouchPhase.Began : TouchPhase.Stationary, position = point } };
-				foreach (TBTap tap in All<TBTap>())
-					if (word[0] == "touch")
+				if (word[0] == "touch")
+					foreach (TBTap tap in All<TBTap>())
 						tap.RaiseTap(0, point, 1);
-				foreach (TBLongPress press in All<TBLongPress>())
-					if (word[0] == "hold")
+				else
+					foreach (TBLongPress press in All<TBLongPress>())
 						press.RaiseLongPress(0, point);
 				Frame();
 				break;
