@@ -93,8 +93,9 @@ namespace UnityEngine {
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) {
 			GameObject player = new GameObject("One shot audio");
 			player.transform.position = position;
-			player.AddComponent<AudioSource>().clip = clip;
-			player.GetComponent<AudioSource>().Play();
+			AudioSource source = player.AddComponent<AudioSource>();
+			source.clip = clip;
+			source.Play();
 		}
 	}
 }
