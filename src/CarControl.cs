@@ -143,7 +143,7 @@ public class CarControl : MonoBehaviour {
 			hitPoints=-1f;
 			
 		} 
-		if(hitPoints < 20.0f){
+		else if(hitPoints < 20.0f){
 			
 			smoke.SetActive(true);
 			
