@@ -173,7 +173,7 @@ public class changeCarScript : MonoBehaviour {
 	/// screen. For example, 960x640 gives a scale of (2, 2, 1).
 	/// </summary>
 	void AutoResize(float screenWidth, float screenHeight) {	
-		Vector3 scale = new Vector3((float)Screen.width / (float)screenWidth, Screen.height / (float)screenHeight, 1);
+		Vector3 scale = new Vector3(Screen.width / screenWidth, Screen.height / screenHeight, 1);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 	} 
 

@@ -197,7 +197,7 @@ public class choseMapScript : MonoBehaviour {
 	/// Uses the same 480x320 scaling as the garage screen.
 	/// </summary>
 	void AutoResize(float screenWidth, float screenHeight) {	
-		Vector3 scale = new Vector3((float)Screen.width / (float)screenWidth, Screen.height / (float)screenHeight, 1);
+		Vector3 scale = new Vector3(Screen.width / screenWidth, Screen.height / screenHeight, 1);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 	} 
 	
