@@ -122,7 +122,7 @@ public class CarControl : MonoBehaviour {
 			if(contPointCoord.y>-0.4f){
 				hitPoints = hitPoints-col.relativeVelocity.magnitude;
 				
-				GameObject bulletHit = Instantiate(sparks, point, transform.rotation) as GameObject;
+				Instantiate(sparks, point, transform.rotation);
 				
 				
 			}

@@ -91,9 +91,9 @@ public class mainSceneScript : MonoBehaviour
 		
 		currentVehicleIndex = PlayerPrefs.GetInt ("carIndex");
 		// Random spawn point; an empty playerResps throws here.
-		int tempIndex = Random.Range(0,playerResps.Length);;
+		int respIndex = Random.Range(0,playerResps.Length);
 		
-		currentVhicle = Instantiate (vehicles [currentVehicleIndex], playerResps[tempIndex].transform.position, playerResps[tempIndex].transform.rotation) as GameObject;
+		currentVhicle = Instantiate (vehicles [currentVehicleIndex], playerResps[respIndex].transform.position, playerResps[respIndex].transform.rotation) as GameObject;
 		currentVhicle.GetComponent<CarControl> ().compas = compas;
 		currentVhicle.GetComponent<CarControl> ().target = start;
 		// Controller is set to Axis and then Mobile, so Mobile is the one in effect.
