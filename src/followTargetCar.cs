@@ -68,11 +68,11 @@ public class followTargetCar : MonoBehaviour
 	/// <summary>
 	/// Wraps by only one turn, so inputs beyond ±720 are still out of range before clamping.
 	/// </summary>
-	static float ClampAngle(float yawAngle, float min, float max) {
-		if (yawAngle < -360)
-			yawAngle += 360;
-		if (yawAngle > 360)
-			yawAngle -= 360;
-		return Mathf.Clamp(yawAngle, min, max);
+	static float ClampAngle(float angle, float min, float max) {
+		if (angle < -360)
+			angle += 360;
+		if (angle > 360)
+			angle -= 360;
+		return Mathf.Clamp(angle, min, max);
 	}
 }
