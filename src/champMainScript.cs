@@ -19,9 +19,9 @@ public class champMainScript : MonoBehaviour
 	{
 		// Pushes the background to z -8 so the buttons draw above it; GUITexture layering follows
 		// transform z.
-		var newTransform = mainTexture.transform.position;
-		newTransform.z = -8.0f; 
-		mainTexture.transform.position = newTransform;
+		var newPosition = mainTexture.transform.position;
+		newPosition.z = -8.0f; 
+		mainTexture.transform.position = newPosition;
 		
 		mainTexture.pixelInset = new Rect (-Screen.width/2, -Screen.height/2, Screen.width, Screen.height);
 		newChampionship.pixelInset = new Rect (-Screen.width /2.8f, 0, Screen.width/3, Screen.height/8);
@@ -30,17 +30,17 @@ public class champMainScript : MonoBehaviour
 		
 		// Splash at z 2 and yes/no at z 3 keep the dialog buttons above the splash, all above the
 		// background.
-		newTransform.z = 2.0f;
-		newChampSplash.transform.position = newTransform;
+		newPosition.z = 2.0f;
+		newChampSplash.transform.position = newPosition;
 		// A zero inset keeps the dialog invisible and untouchable until a new championship is
 		// requested.
 		newChampSplash.pixelInset = new Rect (0, 0, 0, 0);
 		
-		newTransform.z = 3.0f;
-		buttonYes.transform.position = newTransform;
+		newPosition.z = 3.0f;
+		buttonYes.transform.position = newPosition;
 		buttonYes.pixelInset = new Rect (0, 0, 0, 0);
 		
-		buttonNo.transform.position = newTransform;
+		buttonNo.transform.position = newPosition;
 		buttonNo.pixelInset = new Rect (0, 0, 0, 0);
 		
 		

@@ -20,9 +20,9 @@ public class mainMenuScript : MonoBehaviour
 	
 	void  Start ()
 	{
-		var newTransform = mainTexture.transform.position;
-		newTransform.z = -8.0f;
-		mainTexture.transform.position = newTransform;
+		var newPosition = mainTexture.transform.position;
+		newPosition.z = -8.0f;
+		mainTexture.transform.position = newPosition;
 		
 		mainTexture.pixelInset = new Rect (-Screen.width/2, -Screen.height/2, Screen.width, Screen.height);
 		

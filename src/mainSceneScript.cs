@@ -125,9 +125,9 @@ public class mainSceneScript : MonoBehaviour
 			
 		}
 		//===MOBILE CONTROLS====
-		var newTransform = youLoose.transform.position;
-		newTransform.z = 10.0f;
-		youLoose.transform.position = newTransform;
+		var newPosition = youLoose.transform.position;
+		newPosition.z = 10.0f;
+		youLoose.transform.position = newPosition;
 		
 		
 		//------HUD position 
@@ -302,12 +302,12 @@ public class mainSceneScript : MonoBehaviour
 					// are still read.
 					Time.timeScale = 0;
 						
-					var newTransform = pausedMenu.transform.position;
+					var newPosition = pausedMenu.transform.position;
 					
 					// Pulls the menu to z -1; the inset change makes it visible.
-					newTransform.z = -1.0f;
+					newPosition.z = -1.0f;
 					
-					pausedMenu.transform.position = newTransform;
+					pausedMenu.transform.position = newPosition;
 				
 					pausedMenu.pixelInset = new Rect(-Screen.width /4,-Screen.height /4,Screen.width/2,Screen.height/2);			
 					pausePlayButton.pixelInset = new Rect(Screen.width /5 - Screen.width/7 ,-Screen.height /5,Screen.width/7 , Screen.height/7);

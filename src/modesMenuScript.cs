@@ -19,12 +19,12 @@ public class modesMenuScript : MonoBehaviour
 	
 	void  Start ()
 	{
-		var newTransform = mainTexture.transform.position;
+		var newPosition = mainTexture.transform.position;
 		
 		// Background goes to z -8 to sit behind other GUITextures.
-		newTransform.z = -8.0f; 
+		newPosition.z = -8.0f; 
 		
-		mainTexture.transform.position = newTransform;
+		mainTexture.transform.position = newPosition;
 		
 		mainTexture.pixelInset = new Rect (-Screen.width/2, -Screen.height/2, Screen.width, Screen.height);
 		
